@@ -62,8 +62,8 @@ public class MainCollider : MonoBehaviour {
 
 		
 
-			// Freezes the tractor on the pickup spot; levels 5 to 10 unfreeze it again below,
-			// while levels 2 and 4 leave it frozen until fade_bool is raised.
+			// Freezes the tractor on the pickup spot; levels 4 to 10 unfreeze it again below,
+			// while level 2 leaves it frozen until fade_bool is raised.
 			trucks.GetComponent<Rigidbody> ().isKinematic = true;
 			parking_point.SetActive (false);
 		yield return new WaitForSeconds (0.1f);
@@ -88,7 +88,7 @@ public class MainCollider : MonoBehaviour {
 			} 
 			if (GameConstant.level_slct== 4) {
 
-			
+				trucks.GetComponent<Rigidbody> ().isKinematic = false;
 				cary_obj [1].SetActive (true);
 				pick_obj [1].SetActive (false);
 				rock [0].SetActive (false);

@@ -57,4 +57,23 @@ public class Jobs
         Assert.Contains("\nhorn playing\nloading\n", shows[0]);
         Assert.Equal("car selection", Scene);
     }
+
+    [Fact]
+    public void LevelFour_LoadsTheCowDrivesOnAndDeliversIt()
+    {
+        var output = Play(ToLevel(4) + "tap ok\ndrive park_tag\nwait 1\nshow\n" + Repeat("drive ring_tag\n", 11) + "drive final_park\nwait 3.9\nshow\nwait 0.2\n", coins: 50, level: 3);
+        var shows = Shows(output);
+        Assert.DoesNotContain("the tractor is held", output);
+        Assert.Contains("\n  rings0\n    ring\n", shows[0]);
+        Assert.Contains("\n    cary_obj1\n", shows[0]);
+        Assert.DoesNotContain("pick_obj1", shows[0]);
+        Assert.DoesNotContain("rock0", shows[0]);
+        Assert.Contains("\ncow playing\n", shows[0]);
+        Assert.Contains("\nlandobj\n  load\n", shows[1]);
+        Assert.DoesNotContain("cary_obj1", shows[1]);
+        Assert.Contains("cashcount \"400\"", shows[1]);
+        Assert.DoesNotContain("complete_panel", shows[1]);
+        Assert.True(Shown("complete_panel"));
+        Assert.Equal(450, PlayerPrefs.GetInt("CheckPoint"));
+    }
 }
