@@ -34,13 +34,13 @@ namespace UnityEngine
             frame++;
             Time.scaled += Time.deltaTime;
             Time.unscaled += 0.02;
-            foreach (var script in LiveScripts())
+            foreach (var script in Object.FindObjectsOfType<MonoBehaviour>())
                 if (script.live && !script.started)
                 {
                     script.started = true;
                     Send(script, "Start");
                 }
-            foreach (var script in LiveScripts())
+            foreach (var script in Object.FindObjectsOfType<MonoBehaviour>())
                 if (script.live && script.started)
                     Send(script, "Update");
             foreach (var routine in routines.ToArray())
@@ -56,9 +56,6 @@ namespace UnityEngine
             if (SceneManager.pending != null)
                 Load();
         }
-
-        static MonoBehaviour[] LiveScripts() =>
-            GameObject.scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => s.live).ToArray();
 
         static void Load()
         {
