@@ -7,7 +7,7 @@ public class ColliderScript : MonoBehaviour
     public GameObject model_troly;
     public GameObject fadeimg;
 
-    void Start()
+    void Awake()
     {
 		// Resets timeScale to 1 so that WaitForSeconds below can finish.
 		Time.timeScale = 1;

@@ -23,9 +23,9 @@ public class MainCollider : MonoBehaviour {
 
 	/// <summary>
 	/// Clears the fade flag and restores timeScale to 1 so physics runs even when the previous
-	/// scene left the game paused.
+	/// scene left the game paused. As Awake it runs before every Start, so UiManager.Start's pause comes after it.
 	/// </summary>
-	void  Start () {
+	void  Awake () {
 		
 		GameConstant.fade_bool = false;
 		trucks = GameObject.FindGameObjectWithTag ("tractor_tag");

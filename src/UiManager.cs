@@ -75,12 +75,14 @@ public class UiManager : MonoBehaviour {
 	}
 	public void  home_buton (){
 		AdManagerNew.Ads ();
+		AudioListener.volume = 1;
 		Application.LoadLevel("MainPage");
 		panels[0].SetActive (false);
 
 	}
 	public void retry_buton(){
 		AdManagerNew.Ads ();
+		AudioListener.volume = 1;
 		Application.LoadLevel("LevelSelection");
 		panels[0].SetActive (false);
 

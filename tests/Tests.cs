@@ -300,6 +300,7 @@ public class Jobs
         Assert.StartsWith("0, volume 0\n", shows[1]);
         Assert.Contains("failed_panel\n    retry [button]", shows[1]);
         Assert.Equal("LevelSelection", Scene);
+        Assert.Equal(1, AudioListener.volume);
 
         shows = Shows(Play(ToLevel(3) + "tap ok\ndrop terain_tag\nwait 0.9\nshow\nwait 0.2\n", level: 2));
         var load = GameObject.Find("cary_obj0");
@@ -324,6 +325,7 @@ public class Jobs
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(1, AudioListener.volume);
         Assert.False(Shown("pause_panel"));
+        Assert.StartsWith("1, volume 1\n", Shows(Play(ToLevel(1) + "tap ok\ntap pause\ntap home\nwait 0.1\nshow\n"))[0]);
     }
 
     [Fact]
