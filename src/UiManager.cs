@@ -47,9 +47,9 @@ public class UiManager : MonoBehaviour {
 		int  seconds = (int)(time) % 60;
 		if (time > 0) {
 			timetext.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
-		} else {
-			// Runs every frame while time is not above zero, re-pausing and re-showing the failure
-			// panel.
+		} else if (Time.timeScale > 0) {
+			// Runs while time is not above zero and the game runs, re-pausing and re-showing the
+			// failure panel, but not after home or retry has turned the sound back on.
 			level_failed ();
 		}
 		objtxt.text = objc_txt;

@@ -196,6 +196,8 @@ public class Jobs
         Assert.DoesNotContain("failed_panel", shows[0]);
         Assert.True(Shown("failed_panel"));
         Assert.Equal(0, Time.timeScale);
+        Play(ToLevel(1) + "tap ok\nwait 59.1\ntap retry\n");
+        Assert.Equal(1, AudioListener.volume);
     }
 
     [Fact]
