@@ -47,9 +47,10 @@ public class UiManager : MonoBehaviour {
 		int  seconds = (int)(time) % 60;
 		if (time > 0) {
 			timetext.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
-		} else if (Time.timeScale > 0) {
+		} else if (Time.timeScale > 0 && time_panel.activeInHierarchy) {
 			// Runs while time is not above zero and the game runs, re-pausing and re-showing the
-			// failure panel, but not after home or retry has turned the sound back on.
+			// failure panel, but not after home or retry has turned the sound back on, nor once
+			// delivery has closed the time panel.
 			level_failed ();
 		}
 		objtxt.text = objc_txt;

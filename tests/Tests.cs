@@ -265,11 +265,12 @@ public class Jobs
     [Fact]
     public void LevelTen_DeliveryRunsTheClosingCutsceneAndSkipGoesHome()
     {
-        var shows = Shows(Play(ToLevel(10) + "tap ok\ndrive park_tag\nwait 0.2\ndrive final_park\nwait 1.9\nshow\nwait 0.2\nshow\ntap skip\n", level: 9));
+        var shows = Shows(Play(ToLevel(10) + "tap ok\ndrive park_tag\nwait 0.2\ndrive final_park\nwait 1.9\nshow\nwait 0.2\nshow\nwait 265\nshow\ntap skip\n", level: 9));
         Assert.DoesNotContain("cutscn", shows[0]);
         Assert.Contains("\ncutscn\n", shows[1]);
         Assert.Contains("skip [button]", shows[1]);
         Assert.DoesNotContain("vehicles", shows[1]);
+        Assert.DoesNotContain("failed_panel", shows[2]);
         Assert.Equal("MainPage", Scene);
     }
 
