@@ -69,8 +69,8 @@ public class MainCollider : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 			fadeimg.SetActive (true);
 		
-			// Level 2 completes at pickup; cash_count is indexed level minus one, so level 2 shows
-			// cash_count[1].
+			// Level 2 completes at pickup and closes the time panel as delivery does; cash_count is
+			// indexed level minus one, so level 2 shows cash_count[1].
 			if (GameConstant.level_slct==2) {
 
 
@@ -80,6 +80,7 @@ public class MainCollider : MonoBehaviour {
 				// rings[0].
 				cary_obj [0].SetActive (true);
 				pick_obj [0].SetActive (false);
+				GameObject.Find("UIScript").GetComponent<UiManager>().time_panel.SetActive(false);
 
 				GameObject.Find("UIScript").GetComponent<UiManager>().cashcount.text = GameConstant.cash_count[GameConstant.level_slct - 1].ToString();
 				// Started by name, so renaming cpmlt_fun breaks this call without a compile error.

@@ -260,6 +260,9 @@ public class Jobs
         Assert.True(Shown("cary_obj0") && Shown("complete_panel"));
         Assert.False(Shown("pick_obj0") || Shown("parking_area"));
         Assert.Equal("200", TextOf("cashcount"));
+        Play(ToLevel(2) + "tap ok\n" + Repeat("drive ring_tag\n", 4) + "wait 66\ndrive park_tag\nwait 1\ndrive park_tag\nwait 3.2\n", level: 1);
+        Assert.True(Shown("complete_panel"));
+        Assert.False(Shown("failed_panel"));
     }
 
     [Fact]
