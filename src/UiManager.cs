@@ -47,10 +47,10 @@ public class UiManager : MonoBehaviour {
 		int  seconds = (int)(time) % 60;
 		if (time > 0) {
 			timetext.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
-		} else if (Time.timeScale > 0 && time_panel.activeInHierarchy) {
+		} else if (Time.timeScale > 0 && (time_panel.activeInHierarchy || GameConstant.ring_count != ringcall)) {
 			// Runs while time is not above zero and the game runs, re-pausing and re-showing the
 			// failure panel, but not after home or retry has turned the sound back on, nor once
-			// delivery has closed the time panel.
+			// delivery has closed the time panel with every ring collected.
 			level_failed ();
 		}
 		objtxt.text = objc_txt;

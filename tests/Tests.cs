@@ -227,8 +227,9 @@ public class Jobs
     [Fact]
     public void Completion_NeedsEveryRingAndTheDelayedFlag()
     {
-        Play(ToLevel(1) + "tap ok\n" + Repeat("drive ring_tag\n", 2) + "drive troly_tag\nwait 5\n");
+        Play(ToLevel(1) + "tap ok\n" + Repeat("drive ring_tag\n", 2) + "drive troly_tag\nwait 60\n");
         Assert.False(Shown("complete_panel"));
+        Assert.True(Shown("failed_panel"));
         Play(ToLevel(1) + "tap ok\n" + Repeat("drive ring_tag\n", 3) + "drive troly_tag\nwait 2.5\n");
         Assert.False(Shown("complete_panel"));
     }
@@ -268,7 +269,7 @@ public class Jobs
     [Fact]
     public void LevelTen_DeliveryRunsTheClosingCutsceneAndSkipGoesHome()
     {
-        var shows = Shows(Play(ToLevel(10) + "tap ok\ndrive park_tag\nwait 0.2\ndrive final_park\nwait 1.9\nshow\nwait 0.2\nshow\nwait 265\nshow\ntap skip\n", level: 9));
+        var shows = Shows(Play(ToLevel(10) + "tap ok\ndrive park_tag\nwait 0.2\n" + Repeat("drive ring_tag\n", 14) + "drive final_park\nwait 1.9\nshow\nwait 0.2\nshow\nwait 265\nshow\ntap skip\n", level: 9));
         Assert.DoesNotContain("cutscn", shows[0]);
         Assert.Contains("\ncutscn\n", shows[1]);
         Assert.Contains("skip [button]", shows[1]);
